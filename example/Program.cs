@@ -49,7 +49,7 @@ while (!Engine.quit && (line = Console.ReadLine()) != null)
     }
     catch (Exception e) when (e is NullReferenceException || e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
     {
-        Console.WriteLine("cannot: " + line);
+        Console.WriteLine("cannot: " + line + " (" + e.Message + ")");
     }
 }
 

@@ -195,10 +195,9 @@ public class GameTests
     [Fact]
     public void TabPausesAndThePanelResumesRestartsOrLeaves()
     {
-        var m = Play.Game(deck: Play.Deck(10, 11, 11));
-        var ball = Play.Pick("SideGards");
-        Engine.Collide(ball.gameObject, m.booderU);
-        Scenes.Frames(1);
+        var m = Play.Game(deck: Play.Deck(7, 10, 11));
+        Play.Turn("Time5");
+        Play.Turn("SideGards");
         Play.Pick("BarLong05");
         Scenes.Frames(1, KeyCode.Tab);
         Assert.Equal(0, Time.timeScale);

@@ -48,9 +48,9 @@ static class Play
     }
 
     // Picks a card and sends the ball into the open booder.
-    public static void Turn()
+    public static void Turn(string card = null)
     {
-        var ball = Pick();
+        var ball = Pick(card);
         Engine.Collide(ball.gameObject, GameObject.Find("booderU") ?? GameObject.Find("booderD"));
         Scenes.Frames(1);
     }

@@ -38,7 +38,9 @@ public class TitleTests
         Scenes.Click("Start");
         var window = Scenes.Find("hardwindow").transform;
         Assert.Equal(1000, window.localPosition.y);
-        Scenes.Frames(30);
+        Scenes.Frames(10);
+        Assert.Equal(500, window.localPosition.y);
+        Scenes.Frames(20);
         Assert.Equal(0, window.localPosition.y);
         Assert.Equal("Title", Engine.scene);
         Scenes.Click("Yes");

@@ -155,7 +155,7 @@ namespace UnityEngine
         {
             foreach (var b in live)
             {
-                if (b.started && b.gameObject.activeInHierarchy && objects.Contains(b.gameObject))
+                if (b.started && b.gameObject.activeInHierarchy)
                 {
                     Send(b, name);
                 }
