@@ -64,6 +64,10 @@ static void Show()
         {
             Console.WriteLine($"    text \"{t.text}\" colour ({t.color.r:0.##}, {t.color.g:0.##}, {t.color.b:0.##}, {t.color.a:0.##})");
         }
+        if (o.GetComponent<Animator>()?.GetBool("setbool") == true)
+        {
+            Console.WriteLine("    animating (setbool)");
+        }
     }
     Scenes.mixer.GetFloat("BGM", out float bgm);
     Scenes.mixer.GetFloat("SE", out float se);
