@@ -118,7 +118,17 @@ public class GameTests
         var m = Play.Game();
         var ball = Play.Pick();
         var rb = ball.GetComponent<Rigidbody2D>();
-        Scenes.Frames(1, KeyCode.Space);
+        var seen = new bool[2];
+        for (int i = 0; i < 200; i++)
+        {
+            ball.str = 0;
+            Scenes.Frames(1, KeyCode.Space);
+            var a = System.Math.Atan2(rb.velocity.y, rb.velocity.x) * 180 / System.Math.PI;
+            int r = a > 29.99 && a < 60.01 ? 0 : a > 89.99 && a < 120.01 ? 1 : -1;
+            Assert.True(r >= 0, "launched at " + a);
+            seen[r] = true;
+        }
+        Assert.Equal(new[] { true, true }, seen);
         ball.transform.position = m.barD.transform.position + new Vector3(2, 1, 0);
         Engine.Collide(ball.gameObject, m.barD);
         var v = m.verticalspeed * Mathf.Sqrt(2) / Mathf.Sqrt(5);

@@ -71,7 +71,7 @@ public class Ball : MonoBehaviour {
             float direction = radrand();
 //方向転換可能
             speed = GameScript.verticalspeed; 
-            Vector2 force = new Vector2(speed * Mathf.Cos(direction), speed + Mathf.Sin(direction)); 
+            Vector2 force = new Vector2(speed * Mathf.Cos(direction), speed * Mathf.Sin(direction)); 
             rigid.velocity=force; 
             str += 1; 
 //Spaceで始めるの消す
@@ -130,8 +130,8 @@ public class Ball : MonoBehaviour {
     //0.523599-1.047198 1.570796-2.094395
     //ランダム値の生成
     float radrand(){
-        float p = Random.Range(0.5235988f,2.0943952f);
-        if (p>1.0471976f){p += 1.5707964f;}
+        float p = Random.Range(0.5235988f,1.5707964f);
+        if (p>1.0471976f){p += 0.5235988f;}
         return p;
     }
 
